@@ -299,6 +299,8 @@ public class PlayerUI : MonoBehaviour
     {
         if (q == 1)
         {
+            pause = false;
+            Time.timeScale = 1;
             blackx.SetActive(true);
             a = 0;
             fade = 3;

@@ -102,8 +102,8 @@ public class checkDoor : MonoBehaviour
             float faceangle = Quaternion.LookRotation(relativePos).eulerAngles.y;
             float playerangle = player.transform.eulerAngles.y;
 
-            // This compares raw degrees, so headings either side of 0/360 count as far apart.
-            float wantangle = Mathf.Abs(faceangle - playerangle);
+            // DeltaAngle wraps across 0/360, so headings either side of it count as close.
+            float wantangle = Mathf.Abs(Mathf.DeltaAngle(faceangle, playerangle));
 
             if (wantangle < 20)
             {

@@ -59,7 +59,7 @@ public class pickupkey : MonoBehaviour
             float faceangle = Quaternion.LookRotation(relativePos).eulerAngles.y;
             float playerangle = player.transform.eulerAngles.y;
 
-            float wantangle = Mathf.Abs(faceangle - playerangle);
+            float wantangle = Mathf.Abs(Mathf.DeltaAngle(faceangle, playerangle));
 
             if (wantangle < 20)
             {

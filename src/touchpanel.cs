@@ -52,7 +52,7 @@ public class touchpanel : MonoBehaviour
             float faceangle = Quaternion.LookRotation(relativePos).eulerAngles.y;
             float playerangle = player.transform.eulerAngles.y;
 
-            float wantangle = Mathf.Abs(faceangle - playerangle);
+            float wantangle = Mathf.Abs(Mathf.DeltaAngle(faceangle, playerangle));
 
             if (wantangle < 20)
             {
