@@ -73,7 +73,7 @@ namespace UnityEngine
             scenes[index].build();
         }
 
-        internal static IEnumerable<BoxCollider> Boxes()
+        internal static List<BoxCollider> Boxes()
         {
             return objects.Where(o => o.activeSelf).Select(o => o.GetComponent<BoxCollider>()).Where(b => b != null).ToList();
         }
@@ -85,10 +85,11 @@ namespace UnityEngine
         static void Triggers()
         {
             var now = new HashSet<(Collider, Collider)>();
-            foreach (BoxCollider trigger in Boxes().Where(b => b.isTrigger))
+            List<BoxCollider> boxes = Boxes();
+            foreach (BoxCollider trigger in boxes.Where(b => b.isTrigger))
             {
                 trigger.Bounds(out Vector3 tmin, out Vector3 tmax);
-                foreach (BoxCollider other in Boxes().Where(b => b.gameObject != trigger.gameObject))
+                foreach (BoxCollider other in boxes.Where(b => b.gameObject != trigger.gameObject))
                 {
                     other.Bounds(out Vector3 omin, out Vector3 omax);
                     if (Enumerable.Range(0, 3).Any(i => omax[i] < tmin[i] || omin[i] > tmax[i])) { continue; }
