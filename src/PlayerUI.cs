@@ -156,8 +156,10 @@ public class PlayerUI : MonoBehaviour
             pausex.SetActive(false);
             fpc.enabled = true;
             Time.timeScale = 1;
-            // The slider volume takes effect only on resume; while paused it stays at 0.2.
+            // The slider volume and sensitivity take effect only on resume; while paused the volume
+            // stays at 0.2.
             AudioListener.volume = vol;
+            fpc.m_MouseLook.XSensitivity = sen;
             bsource.PlayOneShot(blip, 0.2f);
 
             //to lock mouse cursor and hide it...
@@ -183,9 +185,12 @@ public class PlayerUI : MonoBehaviour
             optionx.SetActive(false);
             options = false;
 
-            // Saves settings into the persistent object; this needs keepScript to be set by Start.
-            keepScript.vol = vol;
-            keepScript.sen = sen;
+            // Saves settings into the persistent object when Start found one.
+            if (keepScript != null)
+            {
+                keepScript.vol = vol;
+                keepScript.sen = sen;
+            }
             pausex.SetActive(true);
             bsource.PlayOneShot(blip);
         }

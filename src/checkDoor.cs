@@ -46,7 +46,7 @@ public class checkDoor : MonoBehaviour
         {
             // Turns 2 degrees per frame, so the speed depends on the frame rate.
             angle += opendir * 2;
-            transform.localEulerAngles = Vector3.up * angle;
+            transform.localEulerAngles = Vector3.up * (startangle + angle);
 
             // Opening ends past 90; p starts counting toward the pause before closing.
             if (angle > 90)
@@ -55,10 +55,10 @@ public class checkDoor : MonoBehaviour
                 p = 0.1f;
             }
 
-            // Closing ends below 0; the angle is snapped back to 0.
+            // Closing ends below 0; the door is snapped back to its start angle.
             if (angle < 0)
             {
-                transform.localEulerAngles = Vector3.up * 0;
+                transform.localEulerAngles = Vector3.up * startangle;
                 angle = 0;
                 opendir = 0;
                 p = 0;
@@ -116,8 +116,8 @@ public class checkDoor : MonoBehaviour
     {
 
 
-        // Space is read as held, so this can fire on every frame it is down.
-        if (Input.GetKey("space") && angle == 0)
+        // Space is read as pressed, so holding it acts only once.
+        if (Input.GetKeyDown("space") && angle == 0)
         {
 
             //lock
@@ -129,6 +129,8 @@ public class checkDoor : MonoBehaviour
                 if (pui.haskey == true && nokey == false)
                 {
                     unlockscreen.SetActive(true);
+                    asource.clip = unlock;
+                    asource.Play();
                     locked = false;
                 }
                 else

@@ -54,7 +54,10 @@ public class exit_level : MonoBehaviour
             blackx.SetActive(true);
         }
 
-        ((Behaviour)player.GetComponent("FirstPersonController")).enabled = false;
+        if (other.tag == "Player")
+        {
+            ((Behaviour)player.GetComponent("FirstPersonController")).enabled = false;
+        }
     }
 
 }

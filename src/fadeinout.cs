@@ -11,6 +11,8 @@ public class fadeinout : MonoBehaviour
     public int speed;
     float d;
     float t;
+    bool fadedin;
+    bool fadedout;
 
     // Use this for initialization
     void Start()
@@ -25,15 +27,16 @@ public class fadeinout : MonoBehaviour
         // changes after 34 s.
         d += speed * Time.deltaTime;
 
-        if (d >= 2 && d <= 3)
+        // Each fade starts once, on the first frame d is within its window, and takes 6 seconds.
+        if (d >= 2 && d <= 3 && fadedin == false)
         {
-            // A new coroutine starts on every frame d stays within 2..3, so several fades run at
-            // once and share t.
+            fadedin = true;
             StartCoroutine(FadeIn());
         }
 
-        if (d >= 28 && d <= 29)
+        if (d >= 28 && d <= 29 && fadedout == false)
         {
+            fadedout = true;
             StartCoroutine(FadeOut());
         }
 

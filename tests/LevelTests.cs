@@ -73,6 +73,8 @@ public class LevelTests
         Do("wait 1");
         Assert.Equal(8, Get<FirstPersonController>("Player").m_MouseLook.XSensitivity);
         Assert.Equal(0.9f, Get<PlayerUI>("Player").slider1.value);
+        Do("wait 8", "press escape", "click PlayerUI pauseGame 3", "slider 2 5", "press escape", "press escape");
+        Assert.Equal(5, Get<FirstPersonController>("Player").m_MouseLook.XSensitivity);
     }
 
     [Fact]
@@ -211,6 +213,9 @@ public class LevelTests
     public void ExitFreezesThePlayerFadesAndLoadsTheNextLevel()
     {
         Begin(4);
+        Get("wall").transform.position = Get("exit").transform.position;
+        Do("wait 0.1");
+        Assert.True(Get<FirstPersonController>("Player").enabled);
         Do("at -3 24 0", "wait 0.1", "at 0 0 0");
         Assert.True(Get("black").activeSelf);
         Assert.Equal(24, Get("Player").transform.position.z);

@@ -75,12 +75,14 @@ public class MenuTests
         Begin(3);
         Do("wait 1.5");
         Assert.Equal(1, Get<Renderer>("title").material.color.a);
-        Do("wait 2.5");
+        Do("wait 3.5");
+        Assert.InRange(Get<Renderer>("title").material.color.a, 0.4f, 0.6f);
+        Do("wait 3.5");
         Assert.True(Get<Renderer>("title").material.color.a <= 0);
-        Do("wait 26");
-        Assert.True(Get<Renderer>("title").material.color.a >= 1);
+        Do("wait 23");
+        Assert.InRange(Get<Renderer>("title").material.color.a, 0.4f, 0.6f);
         Assert.Equal(3, Application.loadedLevel);
-        Do("wait 4.5");
+        Do("wait 4");
         Assert.Equal(4, Application.loadedLevel);
     }
 
