@@ -123,8 +123,6 @@ public class checkDoor : MonoBehaviour
             //lock
             if (locked == true)
             {
-                asource.clip = itslocked;
-                asource.Play();
                 // Unlocking only clears the lock; the door opens on a later press.
                 if (pui.haskey == true && nokey == false)
                 {
@@ -136,6 +134,8 @@ public class checkDoor : MonoBehaviour
                 else
                 {
                     lockedscreen.SetActive(true);
+                    asource.clip = itslocked;
+                    asource.Play();
                 }
                 t = 1.5f;
                 return;
