@@ -63,7 +63,7 @@ public static class Scenes
         // its view.
         GameObject seccamera = At("seccamera", 0, 3, 0);
         Box(seccamera, new Vector3(0, -2, 6), new Vector3(8, 6, 12), true);
-        seccamera.AddComponent<i>();
+        seccamera.AddComponent<swing>();
         seccamera.AddComponent<SecCamera>().spot = At("spot", 0, 3, 0);
         Box(At("wall", 2, 1.5f, 5), new Vector3(), new Vector3(1, 3, 1), false);
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class i : MonoBehaviour
+public class swing : MonoBehaviour
 {
 
     public float speed;
@@ -8,7 +8,7 @@ public class i : MonoBehaviour
     int occillate;
 
 
-    public i()
+    public swing()
     {
         speed = 0.3f;
         range = 90;
