@@ -38,9 +38,8 @@ public class IntroUI : MonoBehaviour
             // At 0.6 per second a full fade takes about 1.7 seconds.
             a -= 0.6f * Time.deltaTime;
             if (a < 0) { a = 0; }
-            float tempa = a;
             Color temp = blacki.color;
-            temp.a = tempa;
+            temp.a = a;
             blacki.color = temp;
             // The exact compare works because a was clamped to 0 just above.
             if (a == 0) { fade = 0; }
@@ -50,9 +49,8 @@ public class IntroUI : MonoBehaviour
         { //fade to black
             a += 0.6f * Time.deltaTime;
             if (a > 1) { a = 1; }
-            float tempa = a;
             Color temp = blacki.color;
-            temp.a = tempa;
+            temp.a = a;
             blacki.color = temp;
             if (a == 1)
             {

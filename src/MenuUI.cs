@@ -62,9 +62,8 @@ public class MenuUI : MonoBehaviour
             // At 0.8 per second a full fade takes 1.25 seconds.
             a -= 0.8f * Time.deltaTime;
             if (a < 0) { a = 0; }
-            float tempa = a;
             Color temp = blacki.color;
-            temp.a = tempa;
+            temp.a = a;
             blacki.color = temp;
             // Hides the overlay once clear so it does not cover the menu.
             if (a == 0) { fade = 0; blackx.SetActive(false); }
@@ -74,9 +73,8 @@ public class MenuUI : MonoBehaviour
         { //start
             a += 0.8f * Time.deltaTime;
             if (a > 1) { a = 1; }
-            float tempa = a;
             Color temp = blacki.color;
-            temp.a = tempa;
+            temp.a = a;
             blacki.color = temp;
             if (a == 1)
             {
@@ -89,9 +87,8 @@ public class MenuUI : MonoBehaviour
         { //quit
             a += 0.8f * Time.deltaTime;
             if (a > 1) { a = 1; }
-            float tempa = a;
             Color temp = blacki.color;
-            temp.a = tempa;
+            temp.a = a;
             blacki.color = temp;
             if (a == 1)
             {

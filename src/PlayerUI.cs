@@ -215,9 +215,8 @@ public class PlayerUI : MonoBehaviour
         { //restart
             a += 0.8f * Time.deltaTime;
             if (a > 1) { a = 1; }
-            float tempa = a;
             Color temp = blacki.color;
-            temp.a = tempa;
+            temp.a = a;
             blacki.color = temp;
             if (a == 1)
             {
@@ -230,9 +229,8 @@ public class PlayerUI : MonoBehaviour
         { //exit
             a += 0.8f * Time.deltaTime;
             if (a > 1) { a = 1; }
-            float tempa = a;
             Color temp = blacki.color;
-            temp.a = tempa;
+            temp.a = a;
             blacki.color = temp;
             if (a == 1)
             {
@@ -245,9 +243,8 @@ public class PlayerUI : MonoBehaviour
         { //quit
             a += 0.8f * Time.deltaTime;
             if (a > 1) { a = 1; }
-            float tempa = a;
             Color temp = blacki.color;
-            temp.a = tempa;
+            temp.a = a;
             blacki.color = temp;
             if (a == 1)
             {

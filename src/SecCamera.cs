@@ -22,7 +22,7 @@ public class SecCamera : MonoBehaviour
 
         if (other.gameObject == player)
         {
-            RaycastHit hit = new RaycastHit();
+            RaycastHit hit;
             Vector3 fwd = player.transform.position - spot.transform.position;
             Debug.DrawRay(spot.transform.position, fwd, Color.green);
 

@@ -33,9 +33,8 @@ public class exit_level : MonoBehaviour
 
             print("alpha = " + a);
 
-            float tempa = a;
             Color temp = blacki.color;
-            temp.a = tempa;
+            temp.a = a;
             blacki.color = temp;
 
             if (a > 1.5f)

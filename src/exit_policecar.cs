@@ -53,9 +53,8 @@ public class exit_policecar : MonoBehaviour
 
         int w = Screen.width;
         int h = Screen.height;
-        string consoleText = null;
 
-        consoleText = "Congratulations!\n\n"; consoleText += "You made it to the police car\n"; consoleText += "and escaped with your life!\n\n";
+        string consoleText = "Congratulations!\n\n"; consoleText += "You made it to the police car\n"; consoleText += "and escaped with your life!\n\n";
         GUI.Label(new Rect(w / 2 - 140, h / 2 - 100, 280, 100), consoleText, button_tx1);
 
         // time starts at -0.3 and climbs 0.1 per OnGUI call, so the speed depends on how often

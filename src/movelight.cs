@@ -22,9 +22,8 @@ public class movelight : MonoBehaviour
 
         if (degree < 1100)
         {
-            float newerdegree = start + (degree / 50);
             Vector3 tempvector = transform.position;
-            tempvector.x = newerdegree;
+            tempvector.x = start + (degree / 50);
             transform.position = tempvector;
         }
     }

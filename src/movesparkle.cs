@@ -22,9 +22,8 @@ public class movesparkle : MonoBehaviour
 
         if (degree < 700)
         {
-            float newerdegree = start + (degree / 50);
             Vector3 tempvector = transform.position;
-            tempvector.z = newerdegree;
+            tempvector.z = start + (degree / 50);
             transform.position = tempvector;
         }
     }

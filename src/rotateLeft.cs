@@ -22,9 +22,8 @@ public class rotateLeft : MonoBehaviour
         if (degree > -179)
         {
             // z goes from -180/155 ≈ -1.16 toward 0 at degree 0 and back out to about -1.16.
-            float newerdegree = -(Mathf.Abs(degree) / 155);
             Vector3 tempvector = transform.position;
-            tempvector.z = newerdegree;
+            tempvector.z = -(Mathf.Abs(degree) / 155);
             transform.position = tempvector;
 
             curEuler.y = degree;

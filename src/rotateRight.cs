@@ -22,9 +22,8 @@ public class rotateRight : MonoBehaviour
         if (degree < 179)
         {
             // z is about -1.16 at either end and 0 when degree crosses 0.
-            float newerdegree = -(Mathf.Abs(degree) / 155);
             Vector3 tempvector = transform.position;
-            tempvector.z = newerdegree;
+            tempvector.z = -(Mathf.Abs(degree) / 155);
             transform.position = tempvector;
 
             curEuler.y = degree;
