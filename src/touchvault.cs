@@ -8,9 +8,9 @@ public class touchvault : MonoBehaviour {
 	public GameObject[] deactivate;
 	public GameObject handscreen;
 	public GameObject winscreen;
-	private Single h;
-	private Single t;
-	public Boolean active = true;
+	private float h;
+	private float t;
+	public bool active = true;
 	private AudioSource asource;
 	private GameObject player;
 	private PlayerUI pui;
@@ -23,22 +23,22 @@ public class touchvault : MonoBehaviour {
 	}
 
 	public virtual void Update() {
-		Single distInt = Vector3.Distance(coll.position, player.transform.position);
+		float dist = Vector3.Distance(coll.position, player.transform.position);
 		// Once active is false the hint stays hidden and Pickup is never reached again.
-		if (distInt > 3 || !active) {
+		if (dist > 3 || !active) {
 			if (h == 1) {
 				handscreen.SetActive(false);
 				h = 0;
 			}
 		}
 		else {
-			Vector3 dir = coll.position - player.transform.position;
-			Single flrot = Quaternion.LookRotation(dir).eulerAngles.y;
-			Single plyrot = player.transform.eulerAngles.y;
+			Vector3 relativePos = coll.position - player.transform.position;
+			float faceangle = Quaternion.LookRotation(relativePos).eulerAngles.y;
+			float playerangle = player.transform.eulerAngles.y;
 			// DeltaAngle wraps across 0/360, so facing 350 against a target at 10 gives 20, not
 			// 340.
-			Single relang = Mathf.Abs(Mathf.DeltaAngle(flrot, plyrot));
-			if (relang < 20) {
+			float wantangle = Mathf.Abs(Mathf.DeltaAngle(faceangle, playerangle));
+			if (wantangle < 20) {
 				Pickup();
 			}
 			else if (h == 1) {
@@ -66,7 +66,7 @@ public class touchvault : MonoBehaviour {
 			PlayerUI.fpc.enabled = false;
 			Cursor.lockState = CursorLockMode.None;
 			Cursor.visible = true;
-			for (Int32 i = 0; i < deactivate.Length; i++) {
+			for (int i = 0; i < deactivate.Length; i++) {
 				deactivate[i].SetActive(false);
 			}
 		}
