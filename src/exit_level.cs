@@ -47,14 +47,14 @@ public class exit_level : MonoBehaviour
 
     void OnTriggerStay(Collider other)
     {
-        if (other.tag == "Player" && a == 2)
-        {
-            a = 0;
-            blackx.SetActive(true);
-        }
-
         if (other.tag == "Player")
         {
+            if (a == 2)
+            {
+                a = 0;
+                blackx.SetActive(true);
+            }
+
             ((Behaviour)player.GetComponent("FirstPersonController")).enabled = false;
         }
     }
